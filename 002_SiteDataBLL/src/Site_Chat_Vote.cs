@@ -1,0 +1,54 @@
+using Site.Data.Model;
+namespace Site.Data.BLL
+{
+    /// <summary>
+    ///  投票表
+    /// </summary>
+    public class Site_Chat_Vote
+    {
+        /// <summary>
+        /// Each instance creates its own DAL object; there is no shared state between instances.
+        /// </summary>
+        private readonly Site.Data.DAL.Site_Chat_Vote dal = new Site.Data.DAL.Site_Chat_Vote();
+        public Site_Chat_Vote()
+        { }
+
+        /// <summary>
+        /// 增加
+        /// </summary>
+        /// <param name="model"></param>
+        /// <returns></returns>
+        public int Add(Site.Data.Model.Site_Chat_Vote model)
+        {
+            return dal.Add(model);
+        }
+
+        /// <summary>
+        /// 更新
+        /// </summary>
+        /// <param name="model"></param>
+        public void UpDate(Site.Data.Model.Site_Chat_Vote model)
+        {
+            dal.UpDate(model);
+        }
+
+        /// <summary>
+        /// 删除
+        /// </summary>
+        /// <param name="Id"></param>
+        public void Delete(int Id)
+        {
+            dal.Delete(Id);
+        }
+
+        /// <summary>
+        /// 取得一条记录
+        /// </summary>
+        /// <param name="Id"></param>
+        /// <returns></returns>
+        public Site.Data.Model.Site_Chat_Vote GetModel(int Id)
+        {
+            return dal.GetModel(Id);
+        }
+    }
+}
