@@ -137,7 +137,7 @@ namespace Site.Data.DAL
 		/// <summary>
 		/// 获得数据列表
 		/// </summary>
-        public DataSet GetList(string strWhere, int statindex, int endindex, out int RecordCount)
+        public DataSet GetList(string strWhere, int statindex, int endindex, ref int RecordCount)
 		{
 			System.Text.StringBuilder strSql=new System.Text.StringBuilder();
 			System.Text.StringBuilder strSqlCount = new System.Text.StringBuilder();
@@ -159,7 +159,7 @@ namespace Site.Data.DAL
         /// <summary>
 		/// 数据表分页查询 (使用SP，返回值，参数化表名，参数化要返回的字段，参数化查询条件，参数化主键，参数化当前页数，参数化每页的记录数，参数化总页数，参数化排序字段，升序还是降序)
 		/// </summary>
-        public DataSet GetList(pellazo.Toolkit.Data.SqlParam qp, out int RecordCount)
+        public DataSet GetList(pellazo.Toolkit.Data.SqlParam qp, ref int RecordCount)
 		{
 			
 			SqlParameter[] parameters = {

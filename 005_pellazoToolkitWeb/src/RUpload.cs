@@ -8,7 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Net;
 using System.IO;
-using pellazo.WebControls;
 using System.Drawing;
 using System.Text.RegularExpressions;
 using System.Text;
@@ -50,7 +49,7 @@ namespace pellazo.Toolkit.Web
                     Directory.CreateDirectory(page.Server.MapPath(previewPath));
                 }
                 System.Drawing.Image image = System.Drawing.Image.FromFile(page.Server.MapPath(orgPath));
-                Image.GetThumbnailImageAbort callb = new Image.GetThumbnailImageAbort(ThumbnailCallback);
+                System.Drawing.Image.GetThumbnailImageAbort callb = new System.Drawing.Image.GetThumbnailImageAbort(ThumbnailCallback);
                 image.GetThumbnailImage(picwidth, picheight, callb, new System.IntPtr()).Save(page.Server.MapPath(newPath));
                 image.Dispose();
                 return true;
