@@ -51,6 +51,7 @@ namespace SqlServerStandIn
                 }
                 catch (SqliteException ex)
                 {
+                    Console.Error.WriteLine("error in: " + statements[i] + "\n  " + ex.Message.Replace("\n", " "));
                     w.Error(ex.Message.IndexOf("UNIQUE", StringComparison.OrdinalIgnoreCase) >= 0 ? 2627 : 50000, 1, 16, ex.Message);
                     w.Done(doneToken, (ushort)(2 | (inProc ? 1 : 0)), 0, 0);
                     return false;
@@ -181,7 +182,7 @@ namespace SqlServerStandIn
         internal static string Rewrite(string sql)
         {
             sql = Regex.Replace(sql, @"\bint\s+identity\s*\(\s*\d+\s*,\s*\d+\s*\)\s*(not\s+null\s+)?primary\s+key", "integer primary key autoincrement", CI);
-            sql = Regex.Replace(sql, @"\bdefault\s*\(?\s*getdate\(\)\s*\)?", "default (" + Now + ")", CI);
+            sql = Regex.Replace(sql, @"\bdefault\s*(\(\s*getdate\(\)\s*\)|getdate\(\))", "default (" + Now + ")", CI);
             int at;
             while ((at = IndexOfWord(sql, "datediff(")) >= 0)
             {
