@@ -1,6 +1,8 @@
 using System;
 using System.Configuration;
+using System.Data;
 using System.Data.SqlClient;
+using pellazo.Toolkit.Data;
 using System.IO;
 using SqlServerStandIn;
 using Xunit;
@@ -24,11 +26,7 @@ namespace Backend.Tests
             Folder = Path.Combine(Path.GetTempPath(), "backend-tests-" + Guid.NewGuid().ToString("N"));
             Server = new TdsServer(int.Parse(new SqlConnectionStringBuilder(ConnectionString).DataSource.Split(',')[1]), Folder, User, Password);
             Server.Start();
-            using (SqlConnection c = new SqlConnection(ConnectionString))
-            {
-                c.Open();
-                new SqlCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.sql")), c).ExecuteNonQuery();
-            }
+            SQL.ExecuteNonQuery("", CommandType.Text, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.sql")));
         }
 
         public string Connection(string catalog)

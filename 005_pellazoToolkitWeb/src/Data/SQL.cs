@@ -11,10 +11,16 @@ namespace pellazo.Toolkit.Data
     /// </summary>
     public static class SQL
     {
+        /// <summary>
+        /// Read once: on Mono, System.Web's HttpUtility swaps the configuration system of an
+        /// AppDomain other than the first, after which appSettings reads empty.
+        /// </summary>
+        private static readonly string DefaultConnection = ConfigurationManager.AppSettings["MsSql"];
+
         private static SqlCommand CreateCommand(string connection, CommandType type, string text, SqlParameter[] p)
         {
             if (string.IsNullOrEmpty(connection))
-                connection = ConfigurationManager.AppSettings["MsSql"];
+                connection = DefaultConnection;
             SqlCommand cmd = new SqlCommand(text, new SqlConnection(connection));
             cmd.CommandType = type;
             if (p != null)
