@@ -115,8 +115,6 @@ namespace WebSetup.Base
             // 
             // BaseForm
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(492, 358);
             this.Controls.Add(this.panel_top);
             this.Controls.Add(this.button_Close);

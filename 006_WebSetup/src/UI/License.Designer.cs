@@ -58,7 +58,7 @@ namespace WebSetup.UI
 			this.textBox_License.ReadOnly = true;
 			this.textBox_License.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
 			this.textBox_License.Size = new System.Drawing.Size(436, 200);
-			this.textBox_License.TabIndex = 0;
+			this.textBox_License.TabStop = false;
 			// 
 			// checkBox_Agree
 			// 

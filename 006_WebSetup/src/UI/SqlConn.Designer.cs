@@ -75,7 +75,7 @@ namespace WebSetup.UI
 				textBox_UserID .Text.Trim() +  
 				";password=" +
 				textBox_PassWord .Text.Trim() + 
-				";persist security info=False" +
+				";persist security info=True" +
 				";initial catalog=" +
 				txt_DataBase.Text.Trim();
 
