@@ -26,7 +26,7 @@ namespace Backend.Tests
             Folder = Path.Combine(Path.GetTempPath(), "backend-tests-" + Guid.NewGuid().ToString("N"));
             Server = new TdsServer(int.Parse(new SqlConnectionStringBuilder(ConnectionString).DataSource.Split(',')[1]), Folder, User, Password);
             Server.Start();
-            SQL.ExecuteNonQuery("", CommandType.Text, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.sql")));
+            SQL.ExecuteNonQuery("", CommandType.Text, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "data.sql")));
         }
 
         public string Connection(string catalog)
