@@ -30,16 +30,10 @@ namespace Backend.Tests
         private static void Seed()
         {
             Site.Data.BLL.Site_Channel channels = new Site.Data.BLL.Site_Channel();
-            channelA = channels.Add(new Model.Site_Channel { Channel_Title = "Gen News", Channel_PageSize = 10 });
-            channelB = channels.Add(new Model.Site_Channel { Channel_Title = "Gen Sports", Fid = channelA, Channel_PageSize = 10 });
-            pathA = "," + channelA + ",";
-            pathB = pathA + channelB + ",";
-            foreach (int id in new[] { channelA, channelB })
-            {
-                Model.Site_Channel channel = channels.GetModel(id);
-                channel.Channel_Path = id == channelA ? pathA : pathB;
-                channels.Update(channel);
-            }
+            channelA = channels.Add(new Model.Site_Channel { Channel_Title = "Gen News", Channel_Path = "0", Channel_PageSize = 10 });
+            pathA = channels.GetModel(channelA).Channel_Path;
+            channelB = channels.Add(new Model.Site_Channel { Channel_Title = "Gen Sports", Channel_Path = pathA, Fid = channelA, Channel_PageSize = 10 });
+            pathB = channels.GetModel(channelB).Channel_Path;
             Site.Data.BLL.Article articles = new Site.Data.BLL.Article();
             article1 = articles.Add(new Model.Article { ChannelID = channelA, Channel_Path = pathA, Article_Title = "Gen first", Article_AuthorName = "Ann", Article_Content = HttpUtility.HtmlEncode("<b>bold body</b>"), Article_Status = 1, Article_Hits = 5 });
             articles.Add(new Model.Article { ChannelID = channelB, Channel_Path = pathB, Article_Title = "Gen second", Article_Status = 1, Article_Hits = 9 });
@@ -92,7 +86,7 @@ namespace Backend.Tests
         {
             string page = Render("{$ site.SiteName $}>{$ channel.Title $}>{$ info.Title $}>{$ info.Content $}>{$ info.Url $}>{$ foreach a in genrelated $}[{$ a.Title $}]{$ /foreach $}", new Content(channelA, article1));
             Assert.Equal(SiteName() + ">Gen News>Gen first><b>bold body</b>>/html/" + channelA + "/Show_" + article1 + ".htm>", page.Substring(0, page.IndexOf('[')));
-            Assert.Contains("[Gen first]", page);
+            Assert.Contains("[Gen second][Gen first]", page);
         }
 
         [Fact]
