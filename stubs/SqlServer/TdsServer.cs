@@ -89,7 +89,7 @@ namespace SqlServerStandIn
                         case 0x10: if (!Login(message)) return; break;
                         case 0x01: Batch(message); break;
                         case 0x03: Rpc(message); break;
-                        case 0x06: Send(new TokenWriter().Done(0xFE, 0x20, 0, 0)); break;
+                        case 0x06: Send(new TokenWriter().Done(0xFD, 0x20, 0, 0)); break;
                         default: return;
                     }
                 }
