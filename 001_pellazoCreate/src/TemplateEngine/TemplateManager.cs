@@ -46,8 +46,9 @@ namespace pellazo.TemplateEngine
         {
             if (Handler != null) Handler.BeforeProcess(this);
             int at = 0;
+            string closedBy;
             StringBuilder page = new StringBuilder();
-            Render(Parse(ref at, null), page, new List<KeyValuePair<string, object>>());
+            Render(Parse(ref at, null, out closedBy), page, new List<KeyValuePair<string, object>>());
             if (Handler != null) Handler.AfterProcess(this);
             return page.ToString();
         }
@@ -55,24 +56,25 @@ namespace pellazo.TemplateEngine
         private class Node
         {
             public string Text, Tag, Var;
-            public List<Node> Body = new List<Node>(), Else;
+            public bool If;
+            public List<Node> Body, Else;
         }
 
         /// <summary>
-        /// Reads nodes up to the closing tag of the block that is open, if any.
+        /// Reads nodes up to the tag that closes the open block, if any; closedBy tells which.
         /// </summary>
-        private List<Node> Parse(ref int at, string block)
+        private List<Node> Parse(ref int at, string block, out string closedBy)
         {
             List<Node> nodes = new List<Node>();
-            List<Node> current = nodes;
             while (true)
             {
                 Match m = Tag.Match(template, at);
                 int end = m.Success ? m.Index : template.Length;
-                if (end > at) current.Add(new Node { Text = template.Substring(at, end - at) });
+                if (end > at) nodes.Add(new Node { Text = template.Substring(at, end - at) });
                 if (!m.Success)
                 {
                     if (block != null) throw new FormatException("{$ " + block + " $} is not closed");
+                    closedBy = null;
                     return nodes;
                 }
                 at = m.Index + m.Length;
@@ -80,26 +82,21 @@ namespace pellazo.TemplateEngine
                 Match loop = Regex.Match(tag, @"^foreach\s+(\w+)\s+in\s+(.+)$");
                 if (loop.Success)
                 {
-                    Node node = new Node { Tag = loop.Groups[2].Value, Var = loop.Groups[1].Value };
-                    node.Body = Parse(ref at, "foreach");
-                    current.Add(node);
+                    nodes.Add(new Node { Tag = loop.Groups[2].Value, Var = loop.Groups[1].Value, Body = Parse(ref at, "foreach", out closedBy) });
                 }
                 else if (tag.StartsWith("if "))
                 {
-                    Node node = new Node { Tag = tag.Substring(3).Trim(), Else = new List<Node>() };
-                    node.Body = Parse(ref at, "if");
-                    current.Add(node);
+                    Node node = new Node { Tag = tag.Substring(3).Trim(), If = true, Body = Parse(ref at, "if", out closedBy) };
+                    if (closedBy == "else")
+                        node.Else = Parse(ref at, "if", out closedBy);
+                    nodes.Add(node);
                 }
-                else if (tag == "else" && block == "if")
+                else if ((tag == "else" && block == "if") || tag == "/" + block)
                 {
-                    current = new List<Node>();
-                    nodes.Add(new Node { Var = "else", Body = current });
-                }
-                else if (tag == "/" + block)
-                {
+                    closedBy = tag;
                     return nodes;
                 }
-                else current.Add(new Node { Tag = tag });
+                else nodes.Add(new Node { Tag = tag });
             }
         }
 
@@ -111,14 +108,10 @@ namespace pellazo.TemplateEngine
                 {
                     page.Append(node.Text);
                 }
-                else if (node.Else != null)
+                else if (node.If)
                 {
-                    List<Node> then = node.Body.FindAll(n => n.Var != "else");
-                    Node otherwise = node.Body.Find(n => n.Var == "else");
-                    if (IsThere(Evaluate(node.Tag, scope)))
-                        Render(then, page, scope);
-                    else if (otherwise != null)
-                        Render(otherwise.Body, page, scope);
+                    List<Node> branch = IsThere(Evaluate(node.Tag, scope)) ? node.Body : node.Else;
+                    if (branch != null) Render(branch, page, scope);
                 }
                 else if (node.Var != null)
                 {
