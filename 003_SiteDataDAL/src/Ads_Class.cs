@@ -38,8 +38,8 @@ namespace Site.Data.DAL
 			strSql.Append("ClassID,GroupName,Ads_Width,Ads_Heigth,Ads_Price,Ads_Remark)");
 			strSql.Append(" values (");
 			strSql.Append("@ClassID,@GroupName,@Ads_Width,@Ads_Heigth,@Ads_Price,@Ads_Remark)");
-			// The identity query is appended to the batch, but the caller receives only the value
-			// from ExecuteNonQuery.
+			// The identity query is appended to the batch; ExecuteScalar hands its value back as
+			// the new id.
 			strSql.Append(";select @@IDENTITY");
 			SqlParameter[] parameters = {
 					new SqlParameter("@ClassID", SqlDbType.Int,4),
@@ -57,7 +57,7 @@ namespace Site.Data.DAL
 			parameters[4].Value = model.Ads_Price;
 			parameters[5].Value = model.Ads_Remark;
 
-			return pellazo.Toolkit.Data.SQL.ExecuteNonQuery(Connection,CommandType.Text, strSql.ToString(),parameters);
+			return System.Convert.ToInt32(pellazo.Toolkit.Data.SQL.ExecuteScalar(Connection,CommandType.Text, strSql.ToString(),parameters));
 		}
 		/// <summary>
 		/// 更新一条数据

@@ -52,7 +52,7 @@ namespace Site.Data.DAL
 			parameters[2].Value = model.View_IP;
 			parameters[3].Value = model.View_Addr;
 
-			return pellazo.Toolkit.Data.SQL.ExecuteNonQuery(Connection,CommandType.Text, strSql.ToString(),parameters);
+			return Convert.ToInt32(pellazo.Toolkit.Data.SQL.ExecuteScalar(Connection,CommandType.Text, strSql.ToString(),parameters));
 		}
 		/// <summary>
 		/// 删除一条数据

@@ -33,8 +33,7 @@ namespace Site.Data.DAL
             strSql.Append("Title,Links,Author,Source,Content,AddDate,ImagesPath,Catched_Form,IsStorage,IsDelete,ChannelID,ISPass)");
 			strSql.Append(" values (");
 			strSql.Append("@Title,@Links,@Author,@Source,@Content,@AddDate,@ImagesPath,@Catched_Form,@IsStorage,@IsDelete,@ChannelID,@ISPass)");
-			// The identity select is sent, but ExecuteNonQuery drops its result, so Add returns
-			// the affected row count (1 on success) and not the new ID.
+			// The identity select's value, read by ExecuteScalar, is returned as the new ID.
 			strSql.Append(";select @@IDENTITY");
 			SqlParameter[] parameters = {
 					new SqlParameter("@Title", SqlDbType.VarChar,256),
@@ -62,7 +61,7 @@ namespace Site.Data.DAL
 			parameters[9].Value = model.IsDelete;
             parameters[10].Value = model.ChannelID;
             parameters[11].Value = model.ISPass;
-            return pellazo.Toolkit.Data.SQL.ExecuteNonQuery(Connection, CommandType.Text, strSql.ToString(), parameters);
+            return Convert.ToInt32(pellazo.Toolkit.Data.SQL.ExecuteScalar(Connection, CommandType.Text, strSql.ToString(), parameters));
 		}
 		/// <summary>
 		/// 更新一条数据

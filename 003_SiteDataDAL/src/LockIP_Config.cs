@@ -43,7 +43,7 @@ namespace Site.Data.DAL
             parameters[3].Value = model.Redirect;
             parameters[4].Value = model.YesNo;
 
-            return SQL.ExecuteNonQuery(Connection, CommandType.Text, strSql.ToString(), parameters);
+            return System.Convert.ToInt32(SQL.ExecuteScalar(Connection, CommandType.Text, strSql.ToString(), parameters));
         }
         /// <summary>
         /// 更新一条数据

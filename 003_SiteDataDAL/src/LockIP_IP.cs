@@ -40,7 +40,7 @@ namespace Site.Data.DAL
 			parameters[3].Value = model.EndIP;
 			parameters[4].Value = model.EndIPValue;
 			parameters[5].Value = model.Off_On;
-            return pellazo.Toolkit.Data.SQL.ExecuteNonQuery(Connection, CommandType.Text, strSql.ToString(), parameters);
+            return Convert.ToInt32(pellazo.Toolkit.Data.SQL.ExecuteScalar(Connection, CommandType.Text, strSql.ToString(), parameters));
         }
 		/// <summary>
 		/// 更新一条数据

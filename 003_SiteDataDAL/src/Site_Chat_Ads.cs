@@ -39,8 +39,7 @@ namespace Site.Data.DAL
 			strSql.Append("Chat_Ads_Title,Chat_Ads_Content,Chat_Ads_Begin_Time,Chat_Ads_End_Time,Chat_Ads_ClickNum,Chat_ads_Url)");
 			strSql.Append(" values (");
 			strSql.Append("@Chat_Ads_Title,@Chat_Ads_Content,@Chat_Ads_Begin_Time,@Chat_Ads_End_Time,@Chat_Ads_ClickNum,@Chat_ads_Url)");
-			// The identity query runs in the same batch, but the return value is the
-			// ExecuteNonQuery result.
+			// The identity query runs in the same batch, and its value is returned as the new id.
 			strSql.Append(";select @@IDENTITY");
 			SqlParameter[] parameters = {
 					new SqlParameter("@Chat_Ads_Title", SqlDbType.VarChar,512),
@@ -58,7 +57,7 @@ namespace Site.Data.DAL
 			parameters[4].Value = model.Chat_Ads_ClickNum;
 			parameters[5].Value = model.Chat_ads_Url;
 
-			return pellazo.Toolkit.Data.SQL.ExecuteNonQuery(Connection,CommandType.Text, strSql.ToString(),parameters);
+			return Convert.ToInt32(pellazo.Toolkit.Data.SQL.ExecuteScalar(Connection,CommandType.Text, strSql.ToString(),parameters));
 		}
 		/// <summary>
 		/// 更新一条数据

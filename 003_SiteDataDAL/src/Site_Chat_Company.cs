@@ -61,7 +61,7 @@ namespace Site.Data.DAL
             parameters[11].Value = model.Chat_QQ;
             parameters[12].Value = model.Chat_Fax;
 
-            return SQL.ExecuteNonQuery(Connection, CommandType.Text, strSql.ToString(), parameters);
+            return System.Convert.ToInt32(SQL.ExecuteScalar(Connection, CommandType.Text, strSql.ToString(), parameters));
         }
         /// <summary>
         /// 更新一条数据

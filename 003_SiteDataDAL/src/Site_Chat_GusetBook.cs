@@ -52,7 +52,7 @@ namespace Site.Data.DAL
 			parameters[10].Value = model.Chat_ComeUrl;
 			parameters[11].Value = model.Chat_ComeKeyWord;
 			parameters[12].Value = model.Chat_CustomerID;
-            return pellazo.Toolkit.Data.SQL.ExecuteNonQuery(Connection, CommandType.Text, strSql.ToString(), parameters);
+            return Convert.ToInt32(pellazo.Toolkit.Data.SQL.ExecuteScalar(Connection, CommandType.Text, strSql.ToString(), parameters));
         }
 		/// <summary>
 		/// 更新一条数据

@@ -55,7 +55,7 @@ namespace Site.Data.DAL
             parameters[7].Value = model.Chat_CustomerID;
             parameters[8].Value = model.Chat_Type;
 
-            return SQL.ExecuteNonQuery(Connection, CommandType.Text, strSql.ToString(), parameters);
+            return Convert.ToInt32(SQL.ExecuteScalar(Connection, CommandType.Text, strSql.ToString(), parameters));
         }
         /// <summary>
         /// 更新一条数据

@@ -28,8 +28,7 @@ namespace Site.Data.DAL{
 			strSql.Append("Chat_FromUser,Chat_ToUser,Chat_Vote_Value,Chat_Vote_Text)");
 			strSql.Append(" values (");
 			strSql.Append("@Chat_FromUser,@Chat_ToUser,@Chat_Vote_Value,@Chat_Vote_Text)");
-			// The identity select's result is discarded by ExecuteNonQuery, so Add's return value
-			// is not the new Id.
+			// The identity select's value, read by ExecuteScalar, is Add's return value: the new Id.
 			strSql.Append(";select @@IDENTITY");
 			// Chat_Vote_Value is sent as text (VarChar 50), not as a number, so callers pass it as
 			// a string.
@@ -42,7 +41,7 @@ namespace Site.Data.DAL{
 			parameters[1].Value = model.Chat_ToUser;
 			parameters[2].Value = model.Chat_Vote_Value;
 			parameters[3].Value = model.Chat_Vote_Text;
-			return pellazo.Toolkit.Data.SQL.ExecuteNonQuery(Connection,CommandType.Text,strSql.ToString(),parameters);
+			return Convert.ToInt32(pellazo.Toolkit.Data.SQL.ExecuteScalar(Connection,CommandType.Text,strSql.ToString(),parameters));
 		}
 		/// <summary>
 		/// 更新一条数据

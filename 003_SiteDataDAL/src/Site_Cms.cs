@@ -52,9 +52,9 @@ namespace Site.Data.DAL{
 		{
 			StringBuilder strSql=new StringBuilder();
 			// Reset before the read so a day with no activity yet shows 0 instead of yesterday's
-			// totals; only CMS_Today_Time1 is checked, yet both daily counters and both dates are
-			// reset.
-			strSql.Append("update Site_Cms set CMS_Today_Down=0 ,CMS_Today_Time1=getdate(),CMS_Today_Num=0 ,CMS_Today_Time2=getdate() where DATEDIFF(d,CMS_Today_Time1, getdate())>0 ;");
+			// totals; each daily counter is reset on its own date, as DownUpDate and NewUserUpDate do.
+			strSql.Append("update Site_Cms set CMS_Today_Down=0 ,CMS_Today_Time1=getdate() where DATEDIFF(d,CMS_Today_Time1, getdate())>0 ;");
+			strSql.Append("update Site_Cms set CMS_Today_Num=0 ,CMS_Today_Time2=getdate() where DATEDIFF(d,CMS_Today_Time2, getdate())>0 ;");
 			strSql.Append("select id, CMS_Down, CMS_Today_Down, CMS_Num, CMS_Today_Num from  Site_Cms");
 			strSql.Append(" where id=@id ");
 			SqlParameter[] parameters = {
@@ -63,7 +63,7 @@ namespace Site.Data.DAL{
 			
 			Site.Data.Model.Site_Cms model=new Site.Data.Model.Site_Cms();
 			DataSet ds=pellazo.Toolkit.Data.SQL.ExecuteDataset(Connection,CommandType.Text,strSql.ToString(),0,0,"Site_CmsTable",parameters);
-			// The first table holds the select's rows, because the update before it returns no
+			// The first table holds the select's rows, because the updates before it return no
 			// result set.
 			if(ds.Tables[0].Rows.Count>0)
 			{

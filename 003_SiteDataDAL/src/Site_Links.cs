@@ -29,8 +29,8 @@ namespace Site.Data.DAL
             strSql.Append("Links_Name,Links_Url,Links_Logo,Links_IsPass,Links_IsElite,Links_Mark)");
             strSql.Append(" values (");
             strSql.Append("@Links_Name,@Links_Url,@Links_Logo,@Links_IsPass,@Links_IsElite,@Links_Mark)");
-            // The identity query runs in the same batch, after the insert, and only the value from
-            // ExecuteNonQuery is returned.
+            // The identity query runs in the same batch, after the insert, and its value is returned
+            // as the new id.
             strSql.Append(";select @@IDENTITY");
             SqlParameter[] parameters = {
 					new SqlParameter("@Links_Name", SqlDbType.VarChar,50),
@@ -48,7 +48,7 @@ namespace Site.Data.DAL
             parameters[4].Value = model.Links_IsElite;
             parameters[5].Value = model.Links_Mark;
 
-            return SQL.ExecuteNonQuery(Connection, CommandType.Text, strSql.ToString(), parameters);
+            return Convert.ToInt32(SQL.ExecuteScalar(Connection, CommandType.Text, strSql.ToString(), parameters));
         }
         /// <summary>
         /// 更新一条数据

@@ -25,8 +25,7 @@ namespace Site.Data.DAL{
 			strSql.Append("PageName,PageFile,PageTemplate)");
 			strSql.Append(" values (");
 			strSql.Append("@PageName,@PageFile,@PageTemplate)");
-			// ExecuteNonQuery ignores the identity result, so Add returns what the helper reports,
-			// not the new Id.
+			// ExecuteScalar reads the identity result, so Add returns the new Id.
 			strSql.Append(";select @@IDENTITY");
 			SqlParameter[] parameters = {
 					new SqlParameter("@PageName", SqlDbType.VarChar,50),
@@ -35,7 +34,7 @@ namespace Site.Data.DAL{
 			parameters[0].Value = model.PageName;
 			parameters[1].Value = model.PageFile;
 			parameters[2].Value = model.PageTemplate;
-			return pellazo.Toolkit.Data.SQL.ExecuteNonQuery(Connection,CommandType.Text,strSql.ToString(),parameters);
+			return System.Convert.ToInt32(pellazo.Toolkit.Data.SQL.ExecuteScalar(Connection,CommandType.Text,strSql.ToString(),parameters));
 		}
 		/// <summary>
 		/// 更新一条数据

@@ -28,9 +28,8 @@ namespace Site.Data.DAL{
 			strSql.Append("TemplateName,LableName,IdValues,ListNum,SelectItem,SelectChild,ShowTop,ShowElite,ShowHot,Flag,Remake,PageType,ItemVal)");
 			strSql.Append(" values (");
 			strSql.Append("@TemplateName,@LableName,@IdValues,@ListNum,@SelectItem,@SelectChild,@ShowTop,@ShowElite,@ShowHot,@Flag,@Remake,@PageType,@ItemVal)");
-			// The trailing select returns the new identity as a result set, but ExecuteNonQuery
-			// discards result sets, so the value returned by Add is what the helper reports for
-			// the statement, not the new ID.
+			// The trailing select returns the new identity, which ExecuteScalar reads and Add
+			// returns as the new ID.
 			strSql.Append(";select @@IDENTITY");
 			// Parameter order here must match the index assignments below; adding a column means
 			// changing the column list, the values list, this array and the indexes together.
@@ -63,7 +62,7 @@ namespace Site.Data.DAL{
 			parameters[10].Value = model.Remake;
 			parameters[11].Value = model.PageType;
 			parameters[12].Value = model.ItemVal;
-			return pellazo.Toolkit.Data.SQL.ExecuteNonQuery(Connection,CommandType.Text,strSql.ToString(),parameters);
+			return System.Convert.ToInt32(pellazo.Toolkit.Data.SQL.ExecuteScalar(Connection,CommandType.Text,strSql.ToString(),parameters));
 		}
 		/// <summary>
 		/// 更新一条数据

@@ -54,7 +54,7 @@ namespace Site.Data.DAL
 			parameters[4].Value = model.WebType;
 			parameters[5].Value = model.WebRemake;
 
-			return pellazo.Toolkit.Data.SQL.ExecuteNonQuery(Connection,CommandType.Text, strSql.ToString(),parameters);
+			return System.Convert.ToInt32(pellazo.Toolkit.Data.SQL.ExecuteScalar(Connection,CommandType.Text, strSql.ToString(),parameters));
 		}
 		/// <summary>
 		/// 更新一条数据

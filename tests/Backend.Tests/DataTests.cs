@@ -24,6 +24,18 @@ namespace Backend.Tests
             return (int)db.Scalar("select max(id) from " + table);
         }
 
+        /// <summary>
+        /// Puts an empty row into the table first, so that the new row's id is not 1 (an
+        /// affected-row count), then checks that Add returned the id of the row it made.
+        /// </summary>
+        private int Added(Func<int> add, string table)
+        {
+            db.Scalar("insert into " + table + " default values");
+            int id = add();
+            Assert.Equal(LastId(table), id);
+            return id;
+        }
+
         [Fact]
         public void Ads()
         {
@@ -50,8 +62,7 @@ namespace Backend.Tests
         public void Ads_Class()
         {
             Ads_Class bll = new Ads_Class();
-            Assert.Equal(1, bll.Add(new M.Ads_Class { GroupName = "top", Ads_Width = 468, Ads_Price = 12.5m }));
-            int id = LastId("Site_Ads_Class");
+            int id = Added(() => bll.Add(new M.Ads_Class { GroupName = "top", Ads_Width = 468, Ads_Price = 12.5m }), "Site_Ads_Class");
             M.Ads_Class model = bll.GetModel(id);
             Assert.Equal(12.5m, model.Ads_Price);
             model.GroupName = "left";
@@ -65,8 +76,7 @@ namespace Backend.Tests
         public void Ads_Stat()
         {
             Ads_Stat bll = new Ads_Stat();
-            bll.Add(new M.Ads_Stat { GroupID = 2, Ads_ID = 3, View_IP = "10.0.0.1", View_Addr = "上海" });
-            int id = LastId("Site_Ads_Stat");
+            int id = Added(() => bll.Add(new M.Ads_Stat { GroupID = 2, Ads_ID = 3, View_IP = "10.0.0.1", View_Addr = "上海" }), "Site_Ads_Stat");
             M.Ads_Stat model = bll.GetModel(id);
             Assert.Equal("上海", model.View_Addr);
             Assert.Equal(DateTime.Now.Date, model.View_Time.Date);
@@ -121,8 +131,7 @@ namespace Backend.Tests
         {
             int channel = new Site_Channel().Add(new M.Site_Channel { Channel_Title = "采集", Channel_Path = "col," });
             Collect_News bll = new Collect_News();
-            bll.Add(new M.Collect_News { Title = "gathered", Content = "内容", AddDate = Day, ChannelID = channel.ToString(), ISPass = true });
-            int id = LastId("Site_Collect_News");
+            int id = Added(() => bll.Add(new M.Collect_News { Title = "gathered", Content = "内容", AddDate = Day, ChannelID = channel.ToString(), ISPass = true }), "Site_Collect_News");
             M.Collect_News model = bll.GetModel(id);
             Assert.Equal("采集", model.Channel_Title);
             Assert.Equal(DateTime.Now.Date, model.CollectTime.Date);
@@ -214,7 +223,8 @@ namespace Backend.Tests
             Assert.True(bll.GetModel().YesNo);
             bll.Delete(model.Id);
             Assert.NotEqual(model.Id, bll.GetModel() == null ? 0 : bll.GetModel().Id);
-            Assert.Equal(1, bll.ConfigSave(new M.LockIP_Config { Id = -1, ShowText = "again" }));
+            int again = bll.ConfigSave(new M.LockIP_Config { Id = -1, ShowText = "again" });
+            Assert.Equal(LastId("Site_IP_Config"), again);
             Assert.Equal("again", bll.GetModel().ShowText);
         }
 
@@ -222,8 +232,7 @@ namespace Backend.Tests
         public void LockIP_IP()
         {
             LockIP_IP bll = new LockIP_IP();
-            bll.Add(new M.LockIP_IP { Content = "lan", StartIP = "192.168.0.1", StartIPValue = 3232235521, EndIP = "192.168.0.255", EndIPValue = 3232235775, Off_On = true });
-            int id = LastId("Site_IP");
+            int id = Added(() => bll.Add(new M.LockIP_IP { Content = "lan", StartIP = "192.168.0.1", StartIPValue = 3232235521, EndIP = "192.168.0.255", EndIPValue = 3232235775, Off_On = true }), "Site_IP");
             M.LockIP_IP model = bll.GetModel(id);
             Assert.Equal(3232235775u, model.EndIPValue);
             Assert.True(bll.ValidateIpByValue(3232235521));
@@ -328,8 +337,7 @@ namespace Backend.Tests
         public void Site_Chat_GusetBook()
         {
             Site_Chat_GusetBook bll = new Site_Chat_GusetBook();
-            bll.Add(new M.Site_Chat_GusetBook { Chat_UserName = "guest", Chat_Content = "留言" });
-            int id = LastId("Site_Chat_GusetBook");
+            int id = Added(() => bll.Add(new M.Site_Chat_GusetBook { Chat_UserName = "guest", Chat_Content = "留言" }), "Site_Chat_GusetBook");
             M.Site_Chat_GusetBook model = bll.GetModel(id);
             Assert.Equal("留言", model.Chat_Content);
             Assert.Equal(DateTime.Now.Date, model.Chat_Date.Date);
@@ -344,8 +352,7 @@ namespace Backend.Tests
         public void Site_Chat_Record()
         {
             Site_Chat_Record bll = new Site_Chat_Record();
-            bll.Add(new M.Site_Chat_Record { Chat_FromUser = "a", Chat_ToUser = "b", Chat_Msg = "你好", Chat_Type = 2 });
-            int id = LastId("Site_Chat_Record");
+            int id = Added(() => bll.Add(new M.Site_Chat_Record { Chat_FromUser = "a", Chat_ToUser = "b", Chat_Msg = "你好", Chat_Type = 2 }), "Site_Chat_Record");
             M.Site_Chat_Record model = bll.GetModel(id);
             Assert.Equal("你好", model.Chat_Msg);
             model.Chat_Type = 3;
@@ -373,8 +380,7 @@ namespace Backend.Tests
         public void Site_Chat_Vote()
         {
             Site_Chat_Vote bll = new Site_Chat_Vote();
-            bll.Add(new M.Site_Chat_Vote { Chat_FromUser = "a", Chat_Vote_Value = "5", Chat_Vote_Text = "好" });
-            int id = LastId("Site_Chat_Vote");
+            int id = Added(() => bll.Add(new M.Site_Chat_Vote { Chat_FromUser = "a", Chat_Vote_Value = "5", Chat_Vote_Text = "好" }), "Site_Chat_Vote");
             M.Site_Chat_Vote model = bll.GetModel(id);
             Assert.Equal("好", model.Chat_Vote_Text);
             model.Chat_Vote_Value = "4";
@@ -404,6 +410,12 @@ namespace Backend.Tests
             Assert.Equal(1, after.CMS_Today_Down);
             Assert.Equal(1, after.CMS_Today_Num);
             Assert.Equal(before.CMS_Down + 2, after.CMS_Down);
+
+            // New users today but no download yet: only the download counter starts again.
+            db.Scalar("update Site_Cms set CMS_Today_Time1='2020-01-01 10:00:00'");
+            after = bll.GetModel(id);
+            Assert.Equal(0, after.CMS_Today_Down);
+            Assert.Equal(1, after.CMS_Today_Num);
         }
 
         [Fact]
@@ -425,8 +437,7 @@ namespace Backend.Tests
         public void Site_SinglePage()
         {
             Site_SinglePage bll = new Site_SinglePage();
-            bll.Add(new M.Site_SinglePage { PageName = "关于", PageFile = "about.htm", PageTemplate = "single.htm" });
-            int id = LastId("Site_SinglePage");
+            int id = Added(() => bll.Add(new M.Site_SinglePage { PageName = "关于", PageFile = "about.htm", PageTemplate = "single.htm" }), "Site_SinglePage");
             M.Site_SinglePage model = bll.GetModel(id);
             Assert.Equal("about.htm", model.PageFile);
             model.PageName = "about";
@@ -454,8 +465,7 @@ namespace Backend.Tests
         public void Site_Template()
         {
             Site_Template bll = new Site_Template();
-            bll.Add(new M.Site_Template { LableName = "tpl", IdValues = "1,", ListNum = 8, SelectItem = " id", PageType = 9, Flag = 1 });
-            int id = LastId("Site_Template");
+            int id = Added(() => bll.Add(new M.Site_Template { LableName = "tpl", IdValues = "1,", ListNum = 8, SelectItem = " id", PageType = 9, Flag = 1 }), "Site_Template");
             M.Site_Template model = bll.GetModel(id);
             Assert.Equal(8, model.ListNum);
             model.ShowHot = 1;
@@ -469,8 +479,7 @@ namespace Backend.Tests
         public void Site_UsingAddsAndFallsBackToUpdateByDomain()
         {
             Site_Using bll = new Site_Using();
-            bll.Add(new M.Site_Using { WebName = "first", WebDomain = "www.using.example" });
-            int id = LastId("Site_Using");
+            int id = Added(() => bll.Add(new M.Site_Using { WebName = "first", WebDomain = "www.using.example" }), "Site_Using");
             Assert.Equal(DateTime.Now.Date, bll.GetModel(id).WebUseDate.Date);
             Assert.Equal(1, bll.Add(new M.Site_Using { WebName = "second", WebDomain = "www.using.example" }));
             Assert.Equal(id, LastId("Site_Using"));
