@@ -128,20 +128,20 @@ namespace pellazo.Create
                     Strbuder.Append("  where Article_Status=1 ");
                     if (Convert.ToInt32(Row["SelectChild"].ToString()) == 1)
                     {
-                        // The pattern has a wildcard on both sides, so it matches the id anywhere
-                        // in the path, for example "%12%" also matches a path containing 120.
-                        Strbuder.Append(" and Channel_Path like '%");
+                        // The id must stand in the path as a whole part between dots, so channel
+                        // 12 and its children match, but not a path holding 120.
+                        Strbuder.Append(" and '.'+Channel_Path+'.' like '%.");
                         if (Row["IdValues"].ToString() == "0")
                             Strbuder.Append(p_ChannelID);
                         else
                             Strbuder.Append(Row["IdValues"].ToString());
-                        Strbuder.Append("%'");
+                        Strbuder.Append(".%'");
                     }
                     else
                     {
-                        // Without child selection the whole path must equal the bare id, which
-                        // only matches when the path is that id alone.
-                        Strbuder.Append(" and Channel_Path = '");
+                        // Without child selection the path must end in the id, so only that
+                        // channel itself matches.
+                        Strbuder.Append(" and '.'+Channel_Path like '%.");
                         if (Row["IdValues"].ToString() == "0")
                             Strbuder.Append(p_ChannelID);
                         else

@@ -24,8 +24,9 @@ namespace Backend.Tests
         }
 
         /// <summary>
-        /// Two channels (B under A), two published articles and a draft, one label list for
-        /// each page type, and a friendly link.
+        /// Two channels (B under A), two published articles and a draft, one of another channel
+        /// whose path holds A's digits, one label list for each page type and one more for the
+        /// article page, and a friendly link.
         /// </summary>
         private static void Seed()
         {
@@ -38,11 +39,13 @@ namespace Backend.Tests
             article1 = articles.Add(new Model.Article { ChannelID = channelA, Channel_Path = pathA, Article_Title = "Gen first", Article_AuthorName = "Ann", Article_Content = HttpUtility.HtmlEncode("<b>bold body</b>"), Article_Status = 1, Article_Hits = 5 });
             articles.Add(new Model.Article { ChannelID = channelB, Channel_Path = pathB, Article_Title = "Gen second", Article_Status = 1, Article_Hits = 9 });
             articles.Add(new Model.Article { ChannelID = channelB, Channel_Path = pathB, Article_Title = "Gen draft", Article_Status = 0 });
+            articles.Add(new Model.Article { ChannelID = channelB, Channel_Path = "0.0." + channelA + "0", Article_Title = "Gen stray", Article_Status = 1 });
             Site.Data.BLL.Site_Template labels = new Site.Data.BLL.Site_Template();
             const string items = " id, ChannelID, Article_Title as Title, Article_Addtime as [Date]";
             labels.Add(new Model.Site_Template { LableName = "gennews", IdValues = pathA, ListNum = 5, SelectItem = items, SelectChild = 1, PageType = 1 });
             labels.Add(new Model.Site_Template { LableName = "genhot", IdValues = "0", ListNum = 5, SelectItem = items, SelectChild = 1, ShowHot = 1, PageType = 2 });
             labels.Add(new Model.Site_Template { LableName = "genrelated", IdValues = "0", ListNum = 5, SelectItem = items, SelectChild = 1, PageType = 3 });
+            labels.Add(new Model.Site_Template { LableName = "genown", IdValues = "0", ListNum = 5, SelectItem = items, SelectChild = 0, PageType = 3 });
             new Site.Data.BLL.Site_Links().Add(new Model.Site_Links { Links_Name = "Gen link", Links_Url = "http://example.org/", Links_IsPass = true });
         }
 
@@ -84,9 +87,11 @@ namespace Backend.Tests
         [Fact]
         public void ContentPageShowsTheArticleBodyAsMarkup()
         {
-            string page = Render("{$ site.SiteName $}>{$ channel.Title $}>{$ info.Title $}>{$ info.Content $}>{$ info.Url $}>{$ foreach a in genrelated $}[{$ a.Title $}]{$ /foreach $}", new Content(channelA, article1));
+            string page = Render("{$ site.SiteName $}>{$ channel.Title $}>{$ info.Title $}>{$ info.Content $}>{$ info.Url $}>{$ foreach a in genrelated $}[{$ a.Title $}]{$ /foreach $}|{$ foreach a in genown $}({$ a.Title $}){$ /foreach $}", new Content(channelA, article1));
             Assert.Equal(SiteName() + ">Gen News>Gen first><b>bold body</b>>/html/" + channelA + "/Show_" + article1 + ".htm>", page.Substring(0, page.IndexOf('[')));
             Assert.Contains("[Gen second][Gen first]", page);
+            Assert.DoesNotContain("[Gen stray]", page);
+            Assert.EndsWith("|(Gen first)", page);
         }
 
         [Fact]
