@@ -114,7 +114,7 @@ namespace Backend.Tests
             Pump(() => Field<Label>(page, "label_Msg").Text != "提示" && Field<Button>(page, "button_ConnTest").Enabled);
             Assert.Equal("SQL连接成功", Field<Label>(page, "label_Msg").Text);
             Assert.True(Field<Button>(page, "Next").Enabled);
-            Assert.Contains("password=" + Database.Password, BaseForm.p_Conn);
+            Assert.Contains("Password=" + Database.Password, BaseForm.p_Conn);
 
             Field<TextBox>(page, "textBox_PassWord").Text = "wrong";
             Field<Button>(page, "button_ConnTest").PerformClick();
@@ -171,7 +171,7 @@ namespace Backend.Tests
             Assert.Contains("SQL数据库成功安装完毕", log);
             Assert.Contains("网站部署完毕。", log);
             Assert.Equal("部署完成", page.stepTitle);
-            Assert.Contains("initial catalog=vscms-wizard", File.ReadAllText(Path.Combine(site, "web.config")));
+            Assert.Contains("Initial Catalog=vscms-wizard", File.ReadAllText(Path.Combine(site, "web.config")));
             Assert.Equal(1, (int)Scalar(db.Connection("vscms-wizard"), "select count(*) from Site_SystemInfo"));
             Field<Button>(page, "Next").PerformClick();
 

@@ -17,23 +17,20 @@ namespace WebSetup.Install
 		{
 			get
 			{
-				string mystr="";
-				string connStrFormat = "packet size=4096;data source={0};user id={1};password={2};persist security info=False;initial catalog={3}";
-				object[] objs = new object[] {
-                                                 _DataSource,
-                                                 _UserID,
-                                                 _PassWord,
-                                                 _DataBase};
+				// The builder quotes a value that holds ';' or '='.
+				SqlConnectionStringBuilder mystr = new SqlConnectionStringBuilder("packet size=4096;persist security info=False");
+				mystr.DataSource = _DataSource;
+				mystr.UserID = _UserID;
+				mystr.Password = _PassWord;
+				mystr.InitialCatalog = _DataBase;
 
-				mystr = string.Format(connStrFormat, objs);
-
-				return mystr;
+				return mystr.ConnectionString;
 
 			}
 		}
 		/// <summary>
-		/// Created once and reused, so the open/close pairs in the restore and script paths share
-		/// one connection.
+		/// Created once and reused by the script path's open/close pair; the restore logs in to
+		/// master instead.
 		/// </summary>
 		private SqlConnection Connection
 		{
@@ -102,14 +99,16 @@ namespace WebSetup.Install
 			// REPLACE overwrites an existing database and STATS=10 reports progress every 10
 			// percent.
 			string sql = "use master;RESTORE DATABASE @DataBase from DISK = @ScriptFile WITH REPLACE ,STATS =10";
-			SqlCommand myCommand = new SqlCommand(sql, Connection);
+			// The login goes to master, since the target database need not exist yet.
+			SqlConnection master = new SqlConnection(new SqlConnectionStringBuilder(ConnString) { InitialCatalog = "master" }.ConnectionString);
+			SqlCommand myCommand = new SqlCommand(sql, master);
 			// A null database name is passed as DBNull, since AddWithValue cannot infer a type
 			// from null.
 			myCommand.Parameters.AddWithValue("@DataBase", (object)_DataBase ?? DBNull.Value);
 			myCommand.Parameters.AddWithValue("@ScriptFile", SqlScriptFile);
 			try
 			{
-				Connection.Open();
+				master.Open();
 				myCommand.ExecuteNonQuery ();
 				this.PostBack("还原数据库结束。",true);
 			}
@@ -119,7 +118,7 @@ namespace WebSetup.Install
 			}
 			finally
 			{
-				Connection.Close();
+				master.Close();
 			}
 		}
 		#endregion
@@ -155,7 +154,7 @@ namespace WebSetup.Install
 			}
 			try
 			{
-				if (strSQL!=null)
+				if (strSQL!=string.Empty)
 				{
 					Connection.Open();
 					SqlCommand myCommand = new SqlCommand(strSQL, Connection);
@@ -163,12 +162,19 @@ namespace WebSetup.Install
 					PostBack("SQL脚本文件执行完毕。",true);
 				}
 				else
+				{
 					PostBack("SQL脚本文件为空！",true);
+					return false ;
+				}
 			}
 			catch(Exception ex)
 			{
 				PostBack(ex.Message,true);
 				return false ;
+			}
+			finally
+			{
+				Connection.Close();
 			}
 			return true ;
 		}

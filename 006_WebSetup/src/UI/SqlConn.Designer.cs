@@ -25,6 +25,7 @@ namespace WebSetup.UI
 		private System.Windows.Forms.TextBox txt_DataBase;
 		private System.Windows.Forms.Label label1;
 		private System.ComponentModel.IContainer components = null;
+		private SqlConnectionStringBuilder connBuilder;
 		public SqlConn()
 		{
 			InitializeComponent();
@@ -59,6 +60,13 @@ namespace WebSetup.UI
 			Back.Enabled =false;
 			button_Close.Enabled =false;
 			radioButton_Skip.Enabled =false;
+			// The fields are read here on the UI thread; the builder quotes a value that holds ';'
+			// or '=', and the check thread reads only the builder.
+			connBuilder = new SqlConnectionStringBuilder("packet size=4096;persist security info=True");
+			connBuilder.DataSource = textBox_DataSource .Text.Trim();
+			connBuilder.UserID = textBox_UserID .Text.Trim();
+			connBuilder.Password = textBox_PassWord .Text.Trim();
+			connBuilder.InitialCatalog = txt_DataBase.Text.Trim();
 			Thread thr = new Thread(new ThreadStart(SqlConn_Check));
 			thr.Start();
 		}
@@ -69,23 +77,15 @@ namespace WebSetup.UI
 		private void SqlConn_Check()
 		{
 			SqlConnection myConnection =new SqlConnection();
-			myConnection.ConnectionString ="packet size=4096;data source=" +   
-				textBox_DataSource .Text.Trim() +   
-				";user id=" + 
-				textBox_UserID .Text.Trim() +  
-				";password=" +
-				textBox_PassWord .Text.Trim() + 
-				";persist security info=True" +
-				";initial catalog=" +
-				txt_DataBase.Text.Trim();
+			myConnection.ConnectionString =connBuilder.ConnectionString;
 
 			try
 			{
 				myConnection.Open();
-				BaseForm.p_ServerName= textBox_DataSource .Text.Trim();
-				BaseForm.p_Uid = textBox_UserID .Text.Trim();
-				BaseForm.p_Pwd =textBox_PassWord .Text.Trim();
-				BaseForm.p_DatabaseName= txt_DataBase.Text.Trim();
+				BaseForm.p_ServerName= connBuilder.DataSource;
+				BaseForm.p_Uid = connBuilder.UserID;
+				BaseForm.p_Pwd =connBuilder.Password;
+				BaseForm.p_DatabaseName= connBuilder.InitialCatalog;
 				BaseForm.p_Conn = myConnection.ConnectionString ;
 				label_Msg.Invoke(new CrossThreadCallHandler(SetControlValue),new object[] {"SQL连接成功",1});
 				myConnection.Close();
