@@ -48,10 +48,12 @@ namespace pellazo.Toolkit.Web
                 {
                     Directory.CreateDirectory(page.Server.MapPath(previewPath));
                 }
-                System.Drawing.Image image = System.Drawing.Image.FromFile(page.Server.MapPath(orgPath));
                 System.Drawing.Image.GetThumbnailImageAbort callb = new System.Drawing.Image.GetThumbnailImageAbort(ThumbnailCallback);
-                image.GetThumbnailImage(picwidth, picheight, callb, new System.IntPtr()).Save(page.Server.MapPath(newPath));
-                image.Dispose();
+                using (System.Drawing.Image image = System.Drawing.Image.FromFile(page.Server.MapPath(orgPath)))
+                using (System.Drawing.Image thumbnail = image.GetThumbnailImage(picwidth, picheight, callb, new System.IntPtr()))
+                {
+                    thumbnail.Save(page.Server.MapPath(newPath));
+                }
                 return true;
             }
             catch
@@ -64,15 +66,17 @@ namespace pellazo.Toolkit.Web
         {
             try
             {
-                System.Drawing.Image image2 = System.Drawing.Image.FromFile(page.Server.MapPath(filePath + "/" + fileName));
-                Graphics graphics = Graphics.FromImage(image2);
-                graphics.DrawImage(image2, 0, 0, image2.Width, image2.Height);
-                System.Drawing.Font font = new System.Drawing.Font("Verdana", 16);
-                System.Drawing.Brush brush = new SolidBrush(Color.White);
-                graphics.DrawString(AddText, font, brush, 10, 10);
-                graphics.Dispose();  
-                image2.Save(page.Server.MapPath(filePath + "/font_" + fileName));
-                image2.Dispose();
+                using (System.Drawing.Image image2 = System.Drawing.Image.FromFile(page.Server.MapPath(filePath + "/" + fileName)))
+                {
+                    using (Graphics graphics = Graphics.FromImage(image2))
+                    using (System.Drawing.Font font = new System.Drawing.Font("Verdana", 16))
+                    using (System.Drawing.Brush brush = new SolidBrush(Color.White))
+                    {
+                        graphics.DrawImage(image2, 0, 0, image2.Width, image2.Height);
+                        graphics.DrawString(AddText, font, brush, 10, 10);
+                    }
+                    image2.Save(page.Server.MapPath(filePath + "/font_" + fileName));
+                }
             }
             catch { }
         }
@@ -282,12 +286,12 @@ namespace pellazo.Toolkit.Web
             string[] sNumArray = sNum.Split(',');
             string rNum = "";
             int temp = -1;
-            Random rand = new Random();
+            Random rand = NewRandom();
             for (int i = 1; i < VcodeNum + 1; i++)
             {
                 if (temp != -1)
                 {
-                    rand = new Random(i * temp * ((int)DateTime.Now.Ticks));
+                    rand = NewRandom();
                 }
                 int t = rand.Next(35);
                 if (temp != -1 && temp == t)
@@ -300,9 +304,32 @@ namespace pellazo.Toolkit.Web
             return rNum;
         }
 
+        // One seed source for every name: generators made in the same clock tick would repeat
+        // each other's letters.
+        private static readonly Random Seeds = new Random();
+
+        private static Random NewRandom()
+        {
+            lock (Seeds)
+            {
+                return new Random(Seeds.Next());
+            }
+        }
+
         private bool ThumbnailCallback()
         {
             return false;
+        }
+
+        // Loopback, private, link-local, shared (100.64/10), unspecified and multicast addresses,
+        // IPv4 and IPv6: this server's own networks, which pasted HTML may not make it fetch from.
+        private static bool IsInternal(IPAddress address)
+        {
+            if (address.IsIPv4MappedToIPv6) address = address.MapToIPv4();
+            byte[] b = address.GetAddressBytes();
+            if (b.Length == 16)
+                return IPAddress.IsLoopback(address) || address.Equals(IPAddress.IPv6Any) || address.IsIPv6LinkLocal || address.IsIPv6SiteLocal || address.IsIPv6Multicast || (b[0] & 0xFE) == 0xFC;
+            return b[0] == 0 || b[0] == 10 || b[0] == 127 || b[0] >= 224 || (b[0] == 169 && b[1] == 254) || (b[0] == 172 && (b[1] & 0xF0) == 16) || (b[0] == 192 && b[1] == 168) || (b[0] == 100 && (b[1] & 0xC0) == 64);
         }
 
 
@@ -317,40 +344,46 @@ namespace pellazo.Toolkit.Web
                     Directory.CreateDirectory(page.Server.MapPath(filePath));
                 }
 
-                WebRequest myWebRequest = WebRequest.Create(url);
-                WebResponse myWebResponse = myWebRequest.GetResponse();
-                Stream myResponseStream = myWebResponse.GetResponseStream();    // 返回流对象   
-                if (!myWebResponse.ContentType.ToLower().StartsWith("text/"))
+                // Only hosts outside this server's networks are fetched, and a redirect is not
+                // followed, since it could lead back inside.
+                Uri uri = new Uri(url);
+                foreach (IPAddress address in Dns.GetHostAddresses(uri.DnsSafeHost))
                 {
-                    // 写文件
-                    int bytesRead;
-                    byte[] buffer = new byte[1024];
-                    Stream outStream = File.Create(page.Server.MapPath(saveFilepath));
-
-                    do
+                    if (IsInternal(address)) return false;
+                }
+                WebRequest myWebRequest = WebRequest.Create(uri);
+                if (myWebRequest is HttpWebRequest) ((HttpWebRequest)myWebRequest).AllowAutoRedirect = false;
+                using (WebResponse myWebResponse = myWebRequest.GetResponse())
+                using (Stream myResponseStream = myWebResponse.GetResponseStream())    // 返回流对象   
+                {
+                    if (myWebResponse is HttpWebResponse && (int)((HttpWebResponse)myWebResponse).StatusCode >= 300) return false;
+                    if (!myWebResponse.ContentType.ToLower().StartsWith("text/"))
                     {
-                        bytesRead = myResponseStream.Read(buffer, 0, buffer.Length);
-                        if (bytesRead > 0)
+                        // 写文件
+                        int bytesRead;
+                        byte[] buffer = new byte[1024];
+                        using (Stream outStream = File.Create(page.Server.MapPath(saveFilepath)))
                         {
-                            outStream.Write(buffer, 0, bytesRead);
+                            do
+                            {
+                                bytesRead = myResponseStream.Read(buffer, 0, buffer.Length);
+                                if (bytesRead > 0)
+                                {
+                                    outStream.Write(buffer, 0, bytesRead);
+                                }
+                            } while (bytesRead > 0);
                         }
-                    } while (bytesRead > 0);
-
-                    outStream.Close();
-
+                    }
+                    else
+                    {
+                        StreamReader sr = new StreamReader(myResponseStream, Encoding.Default);           //  对strResponse流对象进行读取   
+                        strResult = sr.ReadToEnd();
+                        using (System.IO.StreamWriter sw = new System.IO.StreamWriter(page.Server.MapPath(saveFilepath)))
+                        {
+                            sw.Write(strResult);
+                        }
+                    }
                 }
-                else
-                {
-                    StreamReader sr = new StreamReader(myResponseStream, Encoding.Default);           //  对strResponse流对象进行读取   
-                    strResult = sr.ReadToEnd();
-                    System.IO.StreamWriter sw;
-                    sw = new System.IO.StreamWriter(page.Server.MapPath(saveFilepath));
-                    sw.Write(strResult);
-                    sw.Flush();
-                    sw.Close();
-                }
-
-                myResponseStream.Close();
 
                 return true;
             }

@@ -16,13 +16,19 @@ namespace Backend.Tests
 {
     /// <summary>
     /// Serves examples/web as README says (fastcgi-mono-server4 behind nginx, its nginx.conf on
-    /// 127.0.0.1:8080) and two images on another loopback port for RUpload to fetch.
+    /// 127.0.0.1:8080) and images for RUpload to fetch on another port, both on a public address
+    /// and on loopback, which RUpload must not fetch from.
     /// </summary>
     public class WebSite : IDisposable
     {
         public const string Page = "http://127.0.0.1:8080/Default.aspx";
         public readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "examples", "web"));
-        public readonly string ImageBase;
+        /// <summary>
+        /// A documentation address (TEST-NET-2) that .ci/run puts on lo: to RUpload it is outside
+        /// this server's networks.
+        /// </summary>
+        public const string PublicAddress = "198.51.100.1";
+        public readonly string ImageBase, InternalBase;
         private readonly List<Process> hosts = new List<Process>();
         private readonly HttpListener images = new HttpListener();
 
@@ -35,9 +41,11 @@ namespace Backend.Tests
 
             System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
             free.Start();
-            ImageBase = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/img/";
+            ImageBase = "http://" + PublicAddress + ":" + ((IPEndPoint)free.LocalEndpoint).Port + "/img/";
+            InternalBase = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/img/";
             free.Stop();
             images.Prefixes.Add(ImageBase);
+            images.Prefixes.Add(InternalBase);
             images.Start();
             new Thread(Serve) { IsBackground = true }.Start();
 
@@ -60,6 +68,12 @@ namespace Backend.Tests
                 try { context = images.GetContext(); }
                 catch (Exception) { return; }
                 string name = context.Request.Url.AbsolutePath;
+                if (name.Contains("moved"))
+                {
+                    context.Response.Redirect(InternalBase + "a.jpg");
+                    context.Response.Close();
+                    continue;
+                }
                 using (Bitmap bitmap = new Bitmap(320, 240))
                 using (Graphics g = Graphics.FromImage(bitmap))
                 using (MemoryStream body = new MemoryStream())
@@ -119,14 +133,18 @@ namespace Backend.Tests
 
         private List<string> Saved(string button)
         {
-            string html = "<p><img src=\"" + site.ImageBase + "a.jpg\" />\n<img src=\"" + site.ImageBase + "b.png\" /> <a href=\"http://127.0.0.1:1/page.htm\">x</a></p>";
+            string html = "<p><img src=\"" + site.ImageBase + "a.jpg\" />\n<img src=\"" + site.ImageBase + "b.png\" /> <a href=\"http://127.0.0.1:1/page.htm\">x</a>"
+                + "<img src=\"" + site.InternalBase + "c.jpg\" /> <img src=\"" + site.ImageBase + "moved.jpg\" /></p>";
             string page = site.Post(html, button);
             string result = HttpUtility.HtmlDecode(Regex.Match(page, "<pre id=\"result\">(.*?)</pre>", RegexOptions.Singleline).Groups[1].Value);
-            List<string> links = Regex.Matches(result, "src=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            List<string> links = Regex.Matches(result, "src=\"(/upload/[^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
             Assert.Equal(2, links.Count);
             Assert.Matches("^/upload/\\w+\\.jpg$", links[0]);
             Assert.Matches("^/upload/\\w+\\.png$", links[1]);
             Assert.Contains("http://127.0.0.1:1/page.htm", result);
+            // Neither a loopback address nor a redirect (here to loopback) is fetched.
+            Assert.Contains("src=\"" + site.InternalBase + "c.jpg\"", result);
+            Assert.Contains("src=\"" + site.ImageBase + "moved.jpg\"", result);
             string listed = HttpUtility.HtmlDecode(Regex.Match(page, "<p id=\"saved\">(.*?)</p>", RegexOptions.Singleline).Groups[1].Value);
             Assert.Equal(links, listed.Split('|').ToList());
             foreach (string link in links)
