@@ -1,4 +1,4 @@
--- Back end database: every table the page generators (001) and the data layer (003) use.
+-- Back end database: every table the page generators (pellazo.Create) and the data layer (Site.Data.DAL) use.
 -- One batch with no GO: the view and the paging procedure are created through EXEC.
 CREATE TABLE Site_SystemInfo (Id int identity(1,1) primary key, SiteName varchar(50), Domain varchar(50), Logo varchar(128), Banner varchar(256), Icp varchar(50), Copyright varchar(256), SkinPath varchar(50), Addr varchar(512), OnLinekf varchar(50), OnOrOff bit, IsHtml bit, Passport varchar(50), Tel varchar(50), Fax varchar(50), Mp varchar(50), Email varchar(50), SMTPserver varchar(50), SMTPport varchar(50), Emailuser varchar(50), Emailusername varchar(50), Emailuserpwd varchar(50), MetaDescription text, MetaKeywords text, Title_Add text, Site_Stat int, Addtime datetime, Isroot bit, WebDir varchar(50), ApplicationsID int);
 CREATE TABLE Site_Cms (id int identity(1,1) primary key, CMS_Down int not null default 0, CMS_Today_Down int not null default 0, CMS_Num int not null default 0, CMS_Today_Num int not null default 0, CMS_Today_Time1 datetime, CMS_Today_Time2 datetime);
