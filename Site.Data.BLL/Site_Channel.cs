@@ -27,12 +27,12 @@ namespace Site.Data.BLL
             // with it.
             int i = dal.Add(model);//先取得ID
 
-            string oldPmdType = model.Channel_Path;
+            string parentPath = model.Channel_Path;
             // The model must carry the new id, or the next UpDate would not address the new row.
             model.Id = i;
             // Appends the new id to the path it was given. For example, path "0.3" with new id 17
             // becomes "0.3.17".
-            model.Channel_Path = oldPmdType + "." + i.ToString();
+            model.Channel_Path = parentPath + "." + i.ToString();
             // If this second write fails, the row stays in the table with the path as first
             // inserted.
             dal.UpDate(model);

@@ -20,18 +20,18 @@ namespace Site.Data.BLL
         /// <returns></returns>
         public int Add(Site.Data.Model.Site_Using model)
         {
-            int objModel = 0;
+            int result = 0;
             // Any exception from the insert makes the same model go to UpdateByDomain instead. An
             // exception from UpdateByDomain is not caught and reaches the caller.
             try
             {
-                objModel = dal.Add(model);
+                result = dal.Add(model);
             }
             catch
             {
-                objModel = dal.UpdateByDomain(model);
+                result = dal.UpdateByDomain(model);
             }
-            return objModel;
+            return result;
         }
 
         /// <summary>

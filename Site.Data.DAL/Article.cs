@@ -263,30 +263,30 @@ namespace  Site.Data.DAL
             // counts.
             string strsql = "select id,ChannelID,Article_Title,Article_Intro,Article_Content,Article_Source,Article_Addtime from Site_Article where Article_Status=1";
             Site.Data.Model.Article m = null;
-            ArrayList men=new ArrayList();
-            using (SqlDataReader myfind = SQL.ExecuteReader("", CommandType.Text, strsql))
+            ArrayList list=new ArrayList();
+            using (SqlDataReader dr = SQL.ExecuteReader("", CommandType.Text, strsql))
             {
-                while (myfind.Read())
+                while (dr.Read())
                 {
                     m = new Site.Data.Model.Article();
-                    m.Id = int.Parse(myfind["id"].ToString());
-                    m.Article_Title = myfind["Article_Title"].ToString();
+                    m.Id = int.Parse(dr["id"].ToString());
+                    m.Article_Title = dr["Article_Title"].ToString();
                     // The intro and body are joined with "-" before HTML is stripped, so the index
                     // gets one plain-text field in Article_Content.
-                    m.Article_Content = pellazo.Toolkit.Web.StrBuilder.NoHTML(myfind["Article_Intro"].ToString() + "-" + myfind["Article_Content"].ToString());
+                    m.Article_Content = pellazo.Toolkit.Web.StrBuilder.NoHTML(dr["Article_Intro"].ToString() + "-" + dr["Article_Content"].ToString());
                     // The page link follows the pattern /html/{ChannelID}/show_{id}.htm; for example,
                     // ChannelID 3 and id 42 give "/html/3/show_42.htm". The link is stored in
                     // Article_Source, so in these index items that field holds the URL rather than the
                     // article's source.
-                    m.Article_Source = "/html/" + myfind["ChannelID"].ToString() + "/show_" + myfind["id"].ToString() + ".htm";
+                    m.Article_Source = "/html/" + dr["ChannelID"].ToString() + "/show_" + dr["id"].ToString() + ".htm";
                     // Article_Addtime goes through its string form and back, so a NULL value in the
                     // column makes DateTime.Parse throw.
-                    m.Article_Addtime = DateTime.Parse(myfind["Article_Addtime"].ToString());
-                    men.Add(m);
+                    m.Article_Addtime = DateTime.Parse(dr["Article_Addtime"].ToString());
+                    list.Add(m);
                 }
-                myfind.Close();
+                dr.Close();
             }
-            return men;
+            return list;
         }
         /// <summary>
         /// 获取数量

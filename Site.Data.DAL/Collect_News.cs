@@ -223,8 +223,8 @@ namespace Site.Data.DAL
             SqlParameter parameter = new SqlParameter("@Title", title);
             // COUNT always yields one int, so the direct cast holds even when there are no
             // matches.
-            int obj = (int)pellazo.Toolkit.Data.SQL.ExecuteScalar(Connection, CommandType.Text, sql, parameter);
-            if (obj > 0)
+            int count = (int)pellazo.Toolkit.Data.SQL.ExecuteScalar(Connection, CommandType.Text, sql, parameter);
+            if (count > 0)
                 return true;
             else return false;
         }

@@ -83,11 +83,11 @@ namespace WebSetup.Install
 				CopyDirectory(dir, Path.Combine(to, Path.GetFileName(dir)));
 		}
 
-		private void PostBack(string msg, bool btmp)
+		private void PostBack(string msg, bool boolFinish)
 		{
 			if (PostMsg != null)
 			{
-				this.PostMsg(msg, btmp);
+				this.PostMsg(msg, boolFinish);
 			}
 		}
 	}

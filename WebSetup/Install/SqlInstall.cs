@@ -11,20 +11,20 @@ namespace WebSetup.Install
 		private SqlConnection _conn;
 		private string _DataBase,_DataSource,_UserID,_PassWord ;
 		private string SqlScriptFile;
-		private int _ConnType;
+		private int _FileType;
 
 		private string ConnString
 		{
 			get
 			{
 				// The builder quotes a value that holds ';' or '='.
-				SqlConnectionStringBuilder mystr = new SqlConnectionStringBuilder("packet size=4096;persist security info=False");
-				mystr.DataSource = _DataSource;
-				mystr.UserID = _UserID;
-				mystr.Password = _PassWord;
-				mystr.InitialCatalog = _DataBase;
+				SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder("packet size=4096;persist security info=False");
+				builder.DataSource = _DataSource;
+				builder.UserID = _UserID;
+				builder.Password = _PassWord;
+				builder.InitialCatalog = _DataBase;
 
-				return mystr.ConnectionString;
+				return builder.ConnectionString;
 
 			}
 		}
@@ -55,9 +55,8 @@ namespace WebSetup.Install
 			_DataSource =WebSetup.Base.BaseForm.p_ServerName;
 			_UserID=WebSetup.Base.BaseForm.p_Uid ;
 			_PassWord =WebSetup.Base.BaseForm.p_Pwd;
-			// Despite its name, this holds the file type: 0 runs a SQL script, any other value
-			// restores a backup.
-			_ConnType =WebSetup.Base.BaseForm.p_FileType;
+			// 0 runs a SQL script, any other value restores a backup.
+			_FileType =WebSetup.Base.BaseForm.p_FileType;
 			SqlScriptFile =WebSetup.Base.BaseForm.p_FileName;
 		}
 
@@ -66,7 +65,7 @@ namespace WebSetup.Install
 		{
 			bool  isSuccess;
 			//选择执行安装脚本
-			if(this._ConnType ==0)
+			if(this._FileType ==0)
 			{	PostBack("开始加载SQL脚本文件进行数据库安装...",false);
 				// With no file chosen, the script is taken from the data folder beside the
 				// executable.
@@ -127,11 +126,11 @@ namespace WebSetup.Install
 		/// The second argument true tells the form this step has ended; the form's handler marshals
 		/// to the UI thread.
 		/// </summary>
-		private void PostBack(string msg,bool btmp)
+		private void PostBack(string msg,bool boolFinish)
 		{
 			if(PostMsg!=null)
 			{
-				this.PostMsg(msg,btmp);
+				this.PostMsg(msg,boolFinish);
 			}
 		}
 

@@ -68,8 +68,8 @@ namespace WebSetup.UI
 		{
 			WebSetup.Install.SiteInstall mySiteInstall = new WebSetup.Install.SiteInstall();
 			mySiteInstall.PostMsg +=new PostMsgEventHandler(SiteInstall_PostMsg);
-			Thread thrSql =new Thread( new ThreadStart(mySiteInstall.Install));
-			thrSql.Start();
+			Thread thrSite =new Thread( new ThreadStart(mySiteInstall.Install));
+			thrSite.Start();
 		}
 		private void SiteInstall_PostMsg(string Msg, bool Finish)
 		{

@@ -23,7 +23,7 @@ namespace WebSetup.UI
 		private System.Windows.Forms.RadioButton radioButton_Skip;
 		private System.Windows.Forms.RadioButton radioButton_SqlConn;
 		private System.Windows.Forms.TextBox txt_DataBase;
-		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label label_DataBase;
 		private System.ComponentModel.IContainer components = null;
 		private SqlConnectionStringBuilder connBuilder;
 		public SqlConn()
@@ -189,7 +189,7 @@ namespace WebSetup.UI
 			this.label_Msg = new System.Windows.Forms.Label();
 			this.txt_DataBase = new System.Windows.Forms.TextBox();
 			this.textBox_PassWord = new System.Windows.Forms.TextBox();
-			this.label1 = new System.Windows.Forms.Label();
+			this.label_DataBase = new System.Windows.Forms.Label();
 			this.label_PassWord = new System.Windows.Forms.Label();
 			this.textBox_UserID = new System.Windows.Forms.TextBox();
 			this.label_UserID = new System.Windows.Forms.Label();
@@ -227,7 +227,7 @@ namespace WebSetup.UI
 			this.panel_Conn.Controls.Add(this.label_Msg);
 			this.panel_Conn.Controls.Add(this.txt_DataBase);
 			this.panel_Conn.Controls.Add(this.textBox_PassWord);
-			this.panel_Conn.Controls.Add(this.label1);
+			this.panel_Conn.Controls.Add(this.label_DataBase);
 			this.panel_Conn.Controls.Add(this.label_PassWord);
 			this.panel_Conn.Controls.Add(this.textBox_UserID);
 			this.panel_Conn.Controls.Add(this.label_UserID);
@@ -275,14 +275,14 @@ namespace WebSetup.UI
 			this.textBox_PassWord.TabIndex = 4;
 			this.textBox_PassWord.Text = "123456";
 			// 
-			// label1
+			// label_DataBase
 			// 
-			this.label1.Location = new System.Drawing.Point(16, 42);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(80, 23);
-			this.label1.TabIndex = 4;
-			this.label1.Text = "数据库名：";
-			this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+			this.label_DataBase.Location = new System.Drawing.Point(16, 42);
+			this.label_DataBase.Name = "label_DataBase";
+			this.label_DataBase.Size = new System.Drawing.Size(80, 23);
+			this.label_DataBase.TabIndex = 4;
+			this.label_DataBase.Text = "数据库名：";
+			this.label_DataBase.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			// 
 			// label_PassWord
 			// 
