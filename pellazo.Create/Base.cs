@@ -43,8 +43,7 @@ namespace pellazo.Create
         /// </summary>
         public string DateFormat(object m_Date, int m_Type)
         {
-            DateTime time1 = Convert.ToDateTime(m_Date.ToString());
-            return  StrBuilder.FormatDate(time1, m_Type.ToString());
+            return  StrBuilder.FormatDate(Convert.ToDateTime(m_Date.ToString()), m_Type.ToString());
         }
         
     }

@@ -129,8 +129,7 @@ namespace pellazo.Create
             param.PageSize = int.MaxValue;
             param.Where = " where [PageType]=2 and Flag=0";
             DataTable table = SQL.GetList(param).Tables[0];
-            int Lenth = table.Rows.Count;
-            if (Lenth > 0)
+            if (table.Rows.Count > 0)
             {
                 p_List = new List<ListModel>();
                 List<ArticleModel> arts = null;
@@ -138,7 +137,6 @@ namespace pellazo.Create
                 foreach (DataRow Row in table.Rows)
                 {
                     ArticleModel Model = null;
-                    param = new SqlParam();
                     arts = new List<ArticleModel>();
                     StringBuilder Strbuder = new StringBuilder();
                     Strbuder.Append(" select top ");

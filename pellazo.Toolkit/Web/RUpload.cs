@@ -38,8 +38,7 @@ namespace pellazo.Toolkit.Web
                 {
                     newPath=filePath +"/small_"+ fileName;
                 }                
-                string orgPath = string.Empty;    //原始文件
-                orgPath = filePath + "/" + fileName;
+                string orgPath = filePath + "/" + fileName;    //原始文件
                 if (!Directory.Exists(page.Server.MapPath(filePath)))
                 {
                     Directory.CreateDirectory(page.Server.MapPath(filePath));
@@ -66,16 +65,16 @@ namespace pellazo.Toolkit.Web
         {
             try
             {
-                using (System.Drawing.Image image2 = System.Drawing.Image.FromFile(page.Server.MapPath(filePath + "/" + fileName)))
+                using (System.Drawing.Image image = System.Drawing.Image.FromFile(page.Server.MapPath(filePath + "/" + fileName)))
                 {
-                    using (Graphics graphics = Graphics.FromImage(image2))
+                    using (Graphics graphics = Graphics.FromImage(image))
                     using (System.Drawing.Font font = new System.Drawing.Font("Verdana", 16))
                     using (System.Drawing.Brush brush = new SolidBrush(Color.White))
                     {
-                        graphics.DrawImage(image2, 0, 0, image2.Width, image2.Height);
+                        graphics.DrawImage(image, 0, 0, image.Width, image.Height);
                         graphics.DrawString(AddText, font, brush, 10, 10);
                     }
-                    image2.Save(page.Server.MapPath(filePath + "/font_" + fileName));
+                    image.Save(page.Server.MapPath(filePath + "/font_" + fileName));
                 }
             }
             catch { }
@@ -105,15 +104,14 @@ namespace pellazo.Toolkit.Web
         /// <returns></returns>
         private string RemoteSave(string strs, string oldFileName, int ifNewPath, string filePath, string previewPath, string sExt, System.Web.UI.Page page, int SmallPicSwitch, int picwidth, int picheight)
         {
-            string oldUrl = oldFileName;
-            string[] Url_Array = oldUrl.Split('|');
+            string[] Url_Array = oldFileName.Split('|');
             string strTmp = strs;
             for (int i = 0; i < Url_Array.Length; i++)
             {
                 string newfilename = GetFileName() + "." + sExt;
-                if (getHttpXmlContent(Url_Array.GetValue(i).ToString(), page, filePath, newfilename))
+                if (getHttpXmlContent(Url_Array[i], page, filePath, newfilename))
                 {
-                    strTmp = strTmp.Replace(Url_Array.GetValue(i).ToString(), filePath + "/" + newfilename);
+                    strTmp = strTmp.Replace(Url_Array[i], filePath + "/" + newfilename);
                     if (SmallPicSwitch == 1)
                     {
                         CreateSmallImg(ifNewPath, filePath, previewPath, newfilename, page, picwidth, picheight);
@@ -134,15 +132,14 @@ namespace pellazo.Toolkit.Web
         /// <returns></returns>
         private string RemoteSave(string strs, string oldFileName, string filePath, string sExt, System.Web.UI.Page page,string text)
         {
-            string oldUrl = oldFileName;
-            string[] Url_Array = oldUrl.Split('|');
+            string[] Url_Array = oldFileName.Split('|');
             string strTmp = strs;
             for (int i = 0; i < Url_Array.Length; i++)
             {
                 string newfilename = GetFileName() + "." + sExt;
-                if (getHttpXmlContent(Url_Array.GetValue(i).ToString(), page, filePath, newfilename))
+                if (getHttpXmlContent(Url_Array[i], page, filePath, newfilename))
                 {
-                    strTmp = strTmp.Replace(Url_Array.GetValue(i).ToString(), filePath + "/" + newfilename);
+                    strTmp = strTmp.Replace(Url_Array[i], filePath + "/" + newfilename);
                     //添加文字
                     Fonts(filePath, newfilename, page,text);
                 }
@@ -175,15 +172,14 @@ namespace pellazo.Toolkit.Web
             {
                 previewPath = previewPath.Remove(previewPath.Length - 1);
             }
-            string extArray = fileExt;
-            string[] ExtArray = extArray.Split('|');
+            string[] ExtArray = fileExt.Split('|');
             string remoteUrl = "";
             try
             {
                 for (int i = 0; i < ExtArray.Length; i++)
                 {
-                    remoteUrl = ReplaceUrl(strs, ExtArray.GetValue(i).ToString()); //读取所有远程资源地址
-                    strs = RemoteSave(strs, remoteUrl, ifNewPath, filePath, previewPath, ExtArray.GetValue(i).ToString(), page, SmallPicSwitch, picwidth, picheight); //将远程资源保存到本地服务器     
+                    remoteUrl = ReplaceUrl(strs, ExtArray[i]); //读取所有远程资源地址
+                    strs = RemoteSave(strs, remoteUrl, ifNewPath, filePath, previewPath, ExtArray[i], page, SmallPicSwitch, picwidth, picheight); //将远程资源保存到本地服务器     
                 }
                 return strs;
             }
@@ -204,15 +200,14 @@ namespace pellazo.Toolkit.Web
         /// <returns></returns>
         public string RemoteUploadFont(string strs, System.Web.UI.Page page, string filePath, string fileExt, string text)
         {
-            string extArray = fileExt;
-            string[] ExtArray = extArray.Split('|');
+            string[] ExtArray = fileExt.Split('|');
             string remoteUrl = "";
             try
             {
                 for (int i = 0; i < ExtArray.Length; i++)
                 {
-                    remoteUrl = ReplaceUrl(strs, ExtArray.GetValue(i).ToString()); //读取所有远程资源地址
-                    strs = RemoteSave(strs, remoteUrl, filePath, ExtArray.GetValue(i).ToString(), page, text); //将远程资源保存到本地服务器     
+                    remoteUrl = ReplaceUrl(strs, ExtArray[i]); //读取所有远程资源地址
+                    strs = RemoteSave(strs, remoteUrl, filePath, ExtArray[i], page, text); //将远程资源保存到本地服务器     
                 }
                 return strs;
             }
@@ -293,7 +288,7 @@ namespace pellazo.Toolkit.Web
                 {
                     rand = NewRandom();
                 }
-                int t = rand.Next(35);
+                int t = rand.Next(sNumArray.Length);
                 if (temp != -1 && temp == t)
                 {
                     return RndNum(VcodeNum);
@@ -356,7 +351,7 @@ namespace pellazo.Toolkit.Web
                 using (WebResponse myWebResponse = myWebRequest.GetResponse())
                 using (Stream myResponseStream = myWebResponse.GetResponseStream())    // 返回流对象   
                 {
-                    if (myWebResponse is HttpWebResponse && (int)((HttpWebResponse)myWebResponse).StatusCode >= 300) return false;
+                    if (myWebResponse is HttpWebResponse && ((HttpWebResponse)myWebResponse).StatusCode >= HttpStatusCode.MultipleChoices) return false;
                     if (!myWebResponse.ContentType.ToLower().StartsWith("text/"))
                     {
                         // 写文件
