@@ -53,7 +53,7 @@ namespace WebSetup.UI
 		{
 			Msg = "Sql：【" + DateTime.Now.ToString("HH:mm:ss") +"】" + Msg + "\r\n\r\n";
 			PostMsgEventHandler b =new PostMsgEventHandler(SetSqlState);
-			this.Invoke(b,new object [] {Msg,Finish});
+			this.BeginInvoke(b,new object [] {Msg,Finish});
 		}
 		private void SetSqlState(string Msg, bool State)
 		{
@@ -75,7 +75,7 @@ namespace WebSetup.UI
 		{
 			Msg = "Site：【" + DateTime.Now.ToString("HH:mm:ss") +"】" + Msg + "\r\n";
 			PostMsgEventHandler b = new PostMsgEventHandler(SetSiteState) ;
-			this.Invoke(b,new object [] {Msg,Finish});
+			this.BeginInvoke(b,new object [] {Msg,Finish});
 		}
 		private void SetSiteState(string Msg, bool State)
 		{
